@@ -22,8 +22,7 @@ public class BoatScript : MonoBehaviour
     {
         boatText.text = GameMaster.boatCounter + "/15";
 
-        // The label shows a target of 15, yet the win scene loads only at 30 or more.
-        if (GameMaster.boatCounter >= 30)
+        if (GameMaster.boatCounter >= 15)
         {
             SceneManager.LoadScene("Won");
         }

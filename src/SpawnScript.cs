@@ -38,8 +38,7 @@ public class SpawnScript : MonoBehaviour
             myPosition = new Vector3(transform.position.x + Random.Range(-15f, 15f), 0, transform.position.z + Random.Range(-5f, 5f));
 
             instantiatedObject = (GameObject)Instantiate(myPrefab, myPosition, transform.rotation); //Das Prefab wird an die angegebene Stelle kloniert (spaeter geloescht)
-            // Parented to this spawner, though the cap above counts myParent's children.
-            instantiatedObject.transform.parent = gameObject.transform;
+            instantiatedObject.transform.parent = myParent;
         }
         else
         {
