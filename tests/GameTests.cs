@@ -135,10 +135,12 @@ public class GameTests
         Assert.Equal(before, Flotsam[0].transform.position);
         Assert.InRange(before.x * before.x + before.z * before.z, 100, 2 * 11 * 11);
 
-        GameObject fish = Flotsam.First(f => f.name == "Fish(Clone)");
-        Touch(fish);
-        Assert.Equal((1, 0), (GameMaster.fishCounter, GameMaster.branchCounter));
-        Assert.DoesNotContain(fish, Engine.objects);
+        // Flotsam may lie on top of each other: each one touched is taken.
+        GameObject taken = Flotsam[0];
+        Touch(taken);
+        Assert.DoesNotContain(taken, Engine.objects);
+        Assert.Equal(6, GameMaster.fishCounter + GameMaster.branchCounter + Flotsam.Length);
+        Assert.True(taken.name == "Fish(Clone)" ? GameMaster.fishCounter > 0 : GameMaster.branchCounter > 0);
         Assert.True(Program.Find("Spawner").GetComponent<AudioSource>().isPlaying);
     }
 
