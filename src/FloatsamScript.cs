@@ -29,7 +29,7 @@ public class FloatsamScript : MonoBehaviour
         //Stehenbleiben beim Inselkontakt
         if (collision)
         {
-            // Once stopped it stays stopped, since Update no longer moves it.
+            // Stopped until something other than the player or the island touches it.
             objectSpeed = 0;
         }
         //In diese Richtung schwimmen die Prefabs! Einzige Stelle in der man das aendern kann bzw. evt muss
@@ -76,6 +76,7 @@ public class FloatsamScript : MonoBehaviour
         {
             // Touching anything other than the player or the island lets it drift again.
             collision = false;
+            objectSpeed = 1;
         }
     }
 }

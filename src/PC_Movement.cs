@@ -18,7 +18,7 @@ public class PC_Movement : MonoBehaviour
 
     void Update()
     {
-        // Time since the walking sound was last started, reset when the sound stops.
+        // Time since the walking sound was last started, set to a whole clip when the sound stops.
         waitForEndOfSoundclip += 1 * Time.deltaTime;
     }
 
@@ -35,7 +35,7 @@ public class PC_Movement : MonoBehaviour
                     charAni.CrossFade("idle", 0.0001f);
 
                     audioSource.Stop();
-                    waitForEndOfSoundclip = 0;
+                    waitForEndOfSoundclip = audioSource.clip.length;
                     break;
                 }
             case "walk":
@@ -55,7 +55,7 @@ public class PC_Movement : MonoBehaviour
                 {
                     charAni.CrossFade("swim", 0.0001f);
                     audioSource.Stop();
-                    waitForEndOfSoundclip = 0;
+                    waitForEndOfSoundclip = audioSource.clip.length;
                     break;
                 }
             //Falls Befehlseingabe nicht stimmt, soll "idle" angesteuert werden

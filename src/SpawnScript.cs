@@ -30,7 +30,7 @@ public class SpawnScript : MonoBehaviour
     void SpawnObjects()
     {
         //Pro Spawnfunktion ein paar Objekte spawnen -- via amountOfSpawn einstellbar
-        if (spawnCounter <= amountOfSpawn)
+        if (spawnCounter < amountOfSpawn)
         {
             spawnCounter++;
 
