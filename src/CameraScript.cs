@@ -18,7 +18,7 @@ public class CameraScript : MonoBehaviour
 
 
         //Der Kamerawagen folgt immer der Position des Ziels
-        dolly.position = new Vector3(target.position.x, target.position.y, target.position.z);
+        dolly.position = target.position;
 
         //Die Kamera soll den Charakter immer anvisieren
         transform.LookAt(target);
