@@ -36,7 +36,7 @@ public class FloatsamScript : MonoBehaviour
         else
         {
             // Floats toward the world origin; the island is expected there.
-            transform.LookAt(new Vector3(0, 0, 0));
+            transform.LookAt(Vector3.zero);
 
             transform.Translate(Vector3.forward * Time.deltaTime * objectSpeed);
         }

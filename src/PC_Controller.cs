@@ -52,7 +52,7 @@ public class PC_Controller : MonoBehaviour
         if (Input.GetKeyDown(KeyCode.X))
         {
             // Debug key that puts the character back at the origin.
-            transform.position = new Vector3(0, 0, 0);
+            transform.position = Vector3.zero;
         }
 
     }
